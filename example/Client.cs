@@ -187,11 +187,11 @@ public static class Client
                 case IPointerClickHandler _:
                     line.Append(" [clickable]");
                     break;
-                case Rigidbody _:
-                case CharacterController _:
-                    line.Append(" at " + go.transform.position);
-                    break;
             }
+        }
+        if (go.GetComponent<Rigidbody>() != null || go.GetComponent<CharacterController>() != null || go.transform.localPosition.magnitude > 0)
+        {
+            line.Append(" at " + go.transform.position);
         }
         Host.Print(line.ToString());
         foreach (Transform child in go.transform)

@@ -34,9 +34,9 @@ public class Kicker_AI : MonoBehaviour
         AI_kicked = true;
         yield return new WaitForSeconds(0.6f);
         ballKick.Play();
-        // The aim is randomised after the wind-up; direction is recomputed in Update, so the
-        // impulse uses the previous frame's target.
+        // The aim is randomised after the wind-up, and the impulse goes towards that aim.
         target.position = new Vector3(Random.Range(-21,21), Random.Range(5f, 21f), 0f);
+        direction = target.position - ball.transform.position;
         ball.GetComponent<Rigidbody>().AddForce(direction * ballSpeed, ForceMode.Impulse);
 
     }
