@@ -62,7 +62,8 @@ namespace UnityEngine
         internal override Vector3 Center => transform.position + center;
         internal override Vector3 Extents => new Vector3(radius, height / 2, radius);
 
-        // Moves axis by axis; a step that would newly run into a solid collider is taken back.
+        // Moves axis by axis; a step that would newly run into a solid collider is shortened until it
+        // stops at the collider.
         public void Move(Vector3 motion)
         {
             if (!enabled)
@@ -72,19 +73,15 @@ namespace UnityEngine
             for (int axis = 0; axis < 3; axis++)
             {
                 Vector3 step = new Vector3(axis == 0 ? motion.x : 0, axis == 1 ? motion.y : 0, axis == 2 ? motion.z : 0);
-                if (step.magnitude == 0)
-                {
-                    continue;
-                }
                 List<Collider> before = Physics.Touching(this, false);
-                transform.position = transform.position + step;
-                foreach (Collider c in Physics.Touching(this, false))
+                for (int tries = 0; tries < 10 && step.magnitude > 0; tries++, step = step * 0.5f)
                 {
-                    if (!before.Contains(c))
+                    transform.position = transform.position + step;
+                    if (Physics.Touching(this, false).TrueForAll(before.Contains))
                     {
-                        transform.position = transform.position - step;
                         break;
                     }
+                    transform.position = transform.position - step;
                 }
             }
         }
