@@ -44,13 +44,15 @@ namespace Photon.Pun
                 Debug.LogError("RPC " + methodName + " can't be sent outside a room (view " + ViewID + ")");
                 return;
             }
-            if (Run(methodName, parameters))
+            // Sent before it runs here, so that the RPCs it sends in turn arrive after it.
+            if (Methods(methodName).Count > 0)
             {
                 PhotonNetwork.Cloud.Send(PhotonNetwork.LocalActor, "rpc", ViewID, methodName, parameters);
             }
+            Run(methodName, parameters);
         }
 
-        internal bool Run(string methodName, object[] parameters)
+        List<KeyValuePair<MethodInfo, Component>> Methods(string methodName)
         {
             List<KeyValuePair<MethodInfo, Component>> found = new List<KeyValuePair<MethodInfo, Component>>();
             foreach (Component c in gameObject.GetComponents<MonoBehaviour>())
@@ -66,6 +68,12 @@ namespace Photon.Pun
                     }
                 }
             }
+            return found;
+        }
+
+        internal void Run(string methodName, object[] parameters)
+        {
+            List<KeyValuePair<MethodInfo, Component>> found = Methods(methodName);
             if (found.Count == 0)
             {
                 Debug.LogError("RPC method " + methodName + " not found on view " + ViewID);
@@ -74,7 +82,6 @@ namespace Photon.Pun
             {
                 Host.Invoke(call.Key, call.Value, parameters.Length == 0 ? null : parameters);
             }
-            return found.Count > 0;
         }
     }
 

@@ -78,7 +78,10 @@ namespace UnityEngine.SceneManagement
 
         internal static void Loaded(Scene scene)
         {
-            sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
+            foreach (UnityAction<Scene, LoadSceneMode> handler in sceneLoaded?.GetInvocationList() ?? new System.Delegate[0])
+            {
+                Host.Invoke(handler.Method, handler.Target, new object[] { scene, LoadSceneMode.Single });
+            }
         }
     }
 }
