@@ -162,11 +162,11 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
     IEnumerator playerLeftPAnnelActiveDelay(){
                 Debug.Log("Player LEft The room");
                 PlayerLeftCanvas.SetActive(true);
-                // Leaving here fires OnLeftRoom, which loads scene 5, while the notice stays up
-                // for five seconds.
-                PhotonNetwork.LeaveRoom();
+                // The notice stays up for five seconds; leaving then fires OnLeftRoom, which loads
+                // scene 5, whose new PlayerDataBase replaces this one.
                 yield return new WaitForSeconds(5);
                 PlayerLeftCanvas.SetActive(false);
+                PhotonNetwork.LeaveRoom();
     }
 
     IEnumerator SetDelayInQuestionStart(){
@@ -231,16 +231,16 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
                 MyScore++;
                 if(MyScore >= maxScoreToWin){
                     // The win RPC goes out only when this client's own score reaches the limit.
-                    pv.RPC("RPC_AddKicker", RpcTarget.All);
+                    pv.RPC("RPC_AddKicker", RpcTarget.All, PhotonNetwork.NickName);
                 }
             }
         
         setScoreBoth();
     }
     [PunRPC]
-    void RPC_AddKicker(){
+    void RPC_AddKicker(string nn){
+        // The winner's client sends its own name; the master passes it on to everyone.
         if(pv.IsMine){
-            string nn = PhotonNetwork.NickName;
             pv.RPC("RPC_SetGameBrainChecksForWin",RpcTarget.All, nn);
         }
     }
@@ -256,7 +256,7 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
                if(MyScore >= maxScoreToWin){
                     // A keeper win also calls RPC_AddKicker, which sends the same end-of-game
                     // broadcast.
-                    pv.RPC("RPC_AddKicker", RpcTarget.All);
+                    pv.RPC("RPC_AddKicker", RpcTarget.All, PhotonNetwork.NickName);
                }
             }else{
                OpponentScore++;
