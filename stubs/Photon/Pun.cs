@@ -201,7 +201,7 @@ namespace Photon.Pun
 
         public static bool CreateRoom(string roomName, RoomOptions roomOptions)
         {
-            Cloud.CreateRoom(LocalActor, roomName, roomOptions.MaxPlayers);
+            Cloud.CreateRoom(LocalActor, roomOptions.MaxPlayers);
             return true;
         }
 

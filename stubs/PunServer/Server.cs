@@ -17,7 +17,6 @@ namespace PunServer
 
         class Room
         {
-            public string Name;
             public int MaxPlayers;
             public bool IsOpen = true;
             public readonly List<Peer> Players = new List<Peer>();
@@ -25,7 +24,6 @@ namespace PunServer
 
         readonly Dictionary<int, Peer> peers = new Dictionary<int, Peer>();
         readonly List<Room> rooms = new List<Room>();
-        int lastRoom;
 
         public int Connect(string nick)
         {
@@ -63,9 +61,9 @@ namespace PunServer
             }
         }
 
-        public void CreateRoom(int actor, string name, int maxPlayers)
+        public void CreateRoom(int actor, int maxPlayers)
         {
-            Room room = new Room { Name = name ?? "Room " + ++lastRoom, MaxPlayers = maxPlayers };
+            Room room = new Room { MaxPlayers = maxPlayers };
             rooms.Add(room);
             Join(peers[actor], room);
         }
@@ -122,11 +120,6 @@ namespace PunServer
         public void SetOpen(int actor, bool open)
         {
             peers[actor].Room.IsOpen = open;
-        }
-
-        public string RoomName(int actor)
-        {
-            return peers[actor].Room.Name;
         }
 
         // To the other players of the sender's room.

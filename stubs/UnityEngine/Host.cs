@@ -296,11 +296,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = method.Invoke(target, args);
-                if (result is IEnumerator routine && method.Name == "Start")
-                {
-                    StartCoroutine((MonoBehaviour)target, routine);
-                }
+                method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {

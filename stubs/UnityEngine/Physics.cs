@@ -90,7 +90,6 @@ namespace UnityEngine
     public class Collision
     {
         public Vector3 relativeVelocity;
-        public GameObject gameObject;
     }
 
     public static class Physics
@@ -166,10 +165,10 @@ namespace UnityEngine
                     }
                     else if (rb != null)
                     {
-                        Collision hit = new Collision { relativeVelocity = rb.velocity, gameObject = other.gameObject };
+                        Collision hit = new Collision { relativeVelocity = rb.velocity };
                         rb.velocity = Vector3.zero;
                         SendAll(body.gameObject, "OnCollisionEnter", hit);
-                        SendAll(other.gameObject, "OnCollisionEnter", new Collision { relativeVelocity = hit.relativeVelocity, gameObject = body.gameObject });
+                        SendAll(other.gameObject, "OnCollisionEnter", hit);
                     }
                 }
             }
