@@ -104,7 +104,7 @@ public static class Client
 
     static void Click(string name)
     {
-        GameObject go = Host.Roots().Count == 0 ? null : FindActive(name);
+        GameObject go = FindActive(name);
         Button button = go?.GetComponent<Button>();
         IPointerClickHandler handler = go?.GetComponent<IPointerClickHandler>();
         if (button != null && button.interactable)
