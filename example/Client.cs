@@ -78,7 +78,7 @@ public static class Client
                 }
                 return false;
             case "load":
-                int index = int.TryParse(rest, out int i) ? i : Host.Scenes.FindIndex(s => s.Key == rest);
+                int index = int.TryParse(rest, out int i) ? i : Host.SceneIndex(rest);
                 if (index >= 0 && index < Host.Scenes.Count)
                 {
                     Host.Load(index);

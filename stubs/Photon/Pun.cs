@@ -223,7 +223,7 @@ namespace Photon.Pun
 
         public static void LoadLevel(string levelName)
         {
-            LoadLevel(Host.Scenes.FindIndex(s => s.Key == levelName));
+            LoadLevel(Host.SceneIndex(levelName));
         }
 
         public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group = 0)
@@ -338,7 +338,7 @@ namespace Photon.Pun
                     }
                     catch (Exception e)
                     {
-                        Host.Print("error: " + e.GetType().Name + ": " + e.Message + " (" + target.GetType().Name + ")");
+                        Host.Report(e, target.GetType().Name);
                     }
                 }
             }

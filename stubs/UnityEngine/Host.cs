@@ -33,6 +33,17 @@ namespace UnityEngine
             Output.WriteLine(Client + " " + line);
         }
 
+        public static int SceneIndex(string name)
+        {
+            return Scenes.FindIndex(s => s.Key == name);
+        }
+
+        // An exception in a script is printed, and the frame goes on.
+        internal static void Report(Exception e, string where)
+        {
+            Print("error: " + e.GetType().Name + ": " + e.Message + " (" + where + ")");
+        }
+
         public static List<GameObject> Roots()
         {
             return roots.FindAll(g => g.activeInHierarchy);
@@ -300,7 +311,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Print("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + method.DeclaringType.Name + "." + method.Name + ")");
+                Report(e.InnerException, method.DeclaringType.Name + "." + method.Name);
             }
         }
 
@@ -325,7 +336,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 c.done = true;
-                Print("error: " + e.GetType().Name + ": " + e.Message + " (coroutine of " + c.owner.GetType().Name + ")");
+                Report(e, "coroutine of " + c.owner.GetType().Name);
                 return;
             }
             object wait = c.routine.Current;

@@ -73,7 +73,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            Host.pendingLoad = Host.Scenes.FindIndex(s => s.Key == sceneName);
+            Host.pendingLoad = Host.SceneIndex(sceneName);
         }
 
         internal static void Loaded(Scene scene)
