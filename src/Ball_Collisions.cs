@@ -101,8 +101,8 @@ public class Ball_Collisions : MonoBehaviour
     {
         
         // Which side scores depends on which kicker object is active when the ball enters the goal
-        // trigger.
-        if (collisioninfo.tag == "Finish" && Kicker_User.activeSelf == true)
+        // trigger. A shot already counted as saved (OnceUpdate) scores nothing.
+        if (collisioninfo.tag == "Finish" && Kicker_User.activeSelf == true && OnceUpdate == false)
         {
             // Hiding the goal box stops the ball from triggering another goal during the same
             // shot.
@@ -120,7 +120,7 @@ public class Ball_Collisions : MonoBehaviour
             PlayerPrefs.GetInt("Score", 0); 
         }
 
-        if (collisioninfo.tag == "Finish" && Kicker_AI.activeSelf == true)
+        if (collisioninfo.tag == "Finish" && Kicker_AI.activeSelf == true && OnceUpdate == false)
         {
             goalPostBox.SetActive(false);
             win = true;

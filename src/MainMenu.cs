@@ -63,12 +63,13 @@ public class MainMenu : MonoBehaviourPunCallbacks
 
         WaitingStatusText.text = "Searching....";
 
-        // When not connected yet, only the version is set here; the join happens later in
+        // When not connected, this connects again and the join happens later in
         // OnConnectedToMaster.
         if (PhotonNetwork.IsConnected)
         {
             PhotonNetwork.JoinRandomRoom();
         }else{
+            PhotonNetwork.ConnectUsingSettings();
             PhotonNetwork.GameVersion = GameVersion;
         }
     } 

@@ -51,7 +51,7 @@ public class PlayerHandler : MonoBehaviourPunCallbacks
         if (photonView2.IsMine)
         {
             int _index = PlayerPrefs.GetInt("FlagIndex", 0);
-            photonView2.RPC("RPC_AddFlag", RpcTarget.AllBuffered, flagIndex);
+            photonView2.RPC("RPC_AddFlag", RpcTarget.AllBuffered, _index);
         }
     }
 

@@ -35,9 +35,9 @@ public class PlayerNameAndTeam : MonoBehaviourPun
         // Names are set only once, three seconds after Start, so later changes are not shown.
         yield return new WaitForSeconds(3);
         Debug.Log("waited for coutoutine");
-        if(viewPhoton.IsMine)
+        foreach (Photon.Realtime.Player opponent in PhotonNetwork.PlayerListOthers)
         {
-            OpponentNameText.text = photonView.Owner.NickName;
+            OpponentNameText.text = opponent.NickName;
         }
         // The own name always comes from the locally stored "PlayerName", not from Photon.
         MyNameText.text = PlayerPrefs.GetString("PlayerName");

@@ -34,6 +34,7 @@ public class PlayerRunControl : MonoBehaviour
     public GameObject player;
     public Animator coorrectAnsAnim;
     public Animator wrongAnsAnim;
+    Coroutine Pannell;
 
     // Start is called before the first frame update
     void Start()
@@ -98,7 +99,7 @@ public class PlayerRunControl : MonoBehaviour
             // stopping dead.
             playerRunning.speed = 0.05f;
             runSpeed = 2f;
-            Coroutine Pannell = StartCoroutine(EnableQuestionPannell());
+            Pannell = StartCoroutine(EnableQuestionPannell());
             if(hurdleQuestionsManager.answered)
             {
                 StopCoroutine(Pannell);
@@ -136,6 +137,8 @@ public class PlayerRunControl : MonoBehaviour
 
     public IEnumerator DisableQuestionpannel_WrongAns()
     {
+        // The answer ends the 15 second question window.
+        StopCoroutine(Pannell);
         enabletimer = false;
         yield return new WaitForSeconds(0f);
         wrongAnsAnim.SetTrigger("checkpoint");
@@ -147,6 +150,8 @@ public class PlayerRunControl : MonoBehaviour
 
     public IEnumerator DisableQuestionpannel_CorrectAns()
     {
+        // The answer ends the 15 second question window.
+        StopCoroutine(Pannell);
         enabletimer = false;
         yield return new WaitForSeconds(0f);
         coorrectAnsAnim.SetTrigger("checkpoint");

@@ -62,18 +62,15 @@ public class QuizeHandler : MonoBehaviour
             int val = Random.Range(0,i_Questions);
             Brain.instance.ButtonProceed(false);
 
-            // The pick is sent as soon as it differs from any one entry in the attempted list.
+            // An attempted pick is drawn again while some question has not been attempted yet.
             if(PlayerDataBase.attempted.Count >= 1){
-                for(int i = 0; i < PlayerDataBase.attempted.Count; i++){
-                    if(val  != PlayerDataBase.attempted[i])
-                { 
+                if(!PlayerDataBase.attempted.Contains(val) || PlayerDataBase.attempted.Count >= i_Questions)
+                {
                     pv.RPC("RPC_SetQuestion", RpcTarget.All, val);
                     i_Questions--;
-                    return;
                 }else{
-                    SetQuestion();  
+                    SetQuestion();
                 }
-            }
             }else
             {
                 pv.RPC("RPC_SetQuestion", RpcTarget.All, val);

@@ -101,9 +101,10 @@ public class ScoreSystem : MonoBehaviour
         
             if(time >= Timedelay)
             {
-                // The timer restarts, so this can fire again. isBleckTheGoal and setScorePlayers
+                // The kick is over, so this fires once a kick. isBleckTheGoal and setScorePlayers
                 // keep the keeper point and SetScoreInData to one send each.
                 time = 0;
+                ball_Movement.kicked = false;
                 SetMissedScreens();
                 if (pv.IsMine)
                 {
@@ -266,7 +267,8 @@ public class ScoreSystem : MonoBehaviour
     {
         if (!pv.IsMine) { return; }
 
-        if (collisioninfo.tag == "Finish")
+        // A ball that reaches the goal after its kick has counted as a miss scores nothing.
+        if (collisioninfo.tag == "Finish" && isBleckTheGoal == false)
         {
             if (pv.IsMine)
             {

@@ -68,7 +68,7 @@ public class SoloQuizManager : MonoBehaviour
     public void wrongAnswer()
     {
 
-        // On the last question a wrong answer does nothing further.
+        // On the last question a wrong answer, like a right one, shows the final panel chosen by score.
         if(currentLevel + 1 != questions.Length)
         {
             questions[currentLevel].SetActive(false);
@@ -76,6 +76,16 @@ public class SoloQuizManager : MonoBehaviour
             StartCoroutine(youLosePannelIenum());
             currentLevel++;
             questions[currentLevel].SetActive(true);
+        }
+        else if(ball_Collisions.My_score > ball_Collisions.AI_score)
+        {
+            ball_Collisions.finalWinPannel.SetActive(true);
+            ball_Collisions.finalScoreTextwin.text = ball_Collisions.My_score.ToString() + "--" + ball_Collisions.AI_score.ToString();
+        }
+        else
+        {
+            ball_Collisions.finalLosePannel.SetActive(true);
+            ball_Collisions.finalScoreTextlose.text = ball_Collisions.My_score.ToString() + "--" + ball_Collisions.AI_score.ToString();
         }
         
     }

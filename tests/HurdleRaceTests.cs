@@ -50,6 +50,16 @@ public class HurdleRaceTests
     }
 
     [Fact]
+    public void ARightAnswerAtTheEndOfTheWindowStillLetsTheRunnerJump()
+    {
+        Game game = Race();
+        game.Do("wait 14.4\nA click 10\nwait 0.1");
+        JumpAt(game, 40);
+        game.Do("wait 1");
+        Assert.DoesNotContain("Lose Panel", game.Do("A show"));
+    }
+
+    [Fact]
     public void WrongAnswerHitsTheHurdleAndRetryGoesBackToTheStart()
     {
         Game game = Race();

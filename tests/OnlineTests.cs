@@ -2,12 +2,18 @@ using Xunit;
 
 public class OnlineTests
 {
-    // Both players in the lobby with their names, A with the blue flag, then matched.
     public static Game Matched()
     {
+        return Matched(out _);
+    }
+
+    // Both players in the lobby with their names, A with the blue flag picked before the lobby reloads
+    // itself, then matched; log is what they printed meanwhile.
+    public static Game Matched(out string log)
+    {
         Game game = new Game();
-        game.Do("A click Online\nB click Online\nwait 0.2\nA type Name Alice\nA pick Flag 1\nA click Continue\nB type Name Bob\nB click Continue");
-        game.Do("A click Find Opponent\nwait 0.2\nB click Find Opponent\nwait 3");
+        game.Do("A click Online\nB click Online\nwait 0.04\nA pick Flag 1\nwait 0.2\nA type Name Alice\nA click Continue\nB type Name Bob\nB click Continue");
+        log = game.Do("A click Find Opponent\nwait 0.2\nB click Find Opponent\nwait 3");
         return game;
     }
 

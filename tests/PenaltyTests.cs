@@ -27,6 +27,9 @@ public class PenaltyTests
         Assert.Contains("B Player Pennelty Kicker(Clone) at (5.0, 0.0, -72.0)\nB   Ball Spot", b);
         Assert.Contains("A HighFootball(Clone)", a);
         Assert.Contains("B HighFootball(Clone)", b);
+        string names = game.Do("wait 3\nA show\nB show");
+        Assert.Contains("A     My Name \"Alice\"\nA     Opponent Name \"Bob\"", names);
+        Assert.Contains("B     My Name \"Bob\"\nB     Opponent Name \"Alice\"", names);
     }
 
     [Fact]

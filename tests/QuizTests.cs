@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class QuizTests
@@ -14,8 +16,8 @@ public class QuizTests
     public void BothSeeTheQuestionAndWhenTheOpponentHasAnswered()
     {
         Game game = OnlineTests.Matched();
-        Assert.Contains("A     Question 1\nA       Text \"The sun is a star", game.Do("A show"));
-        Assert.Contains("B     Question 1\nB       Text \"The sun is a star", game.Do("B show"));
+        Assert.Contains("A     Question 2\nA       Text \"Football is played", game.Do("A show"));
+        Assert.Contains("B     Question 2\nB       Text \"Football is played", game.Do("B show"));
         game.Do("A click True\nwait 0.1");
         Assert.Contains("B   Finished \"Your opponent has answered\"", game.Do("B show"));
         Assert.DoesNotContain("Finished", game.Do("A show"));
@@ -38,6 +40,19 @@ public class QuizTests
         Assert.DoesNotContain("Proceed", a);
         game.Do("A click False\nB click False\nwait 0.1");
         Assert.Contains("A   Proceed [button]", game.Do("A show"));
+    }
+
+    [Fact]
+    public void NoQuestionIsAskedTwiceUntilEachHasBeenAsked()
+    {
+        Game game = OnlineTests.Matched(out string log);
+        for (int round = 0; round < 3; round++)
+        {
+            log += game.Do("A click True\nB click True\nwait 0.1\nA click Proceed\nwait 1.5");
+        }
+        string[] asked = Regex.Matches(log, @"^A (\d) INd$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(5, asked.Length);
+        Assert.Equal(4, asked.Take(4).Distinct().Count());
     }
 
     [Fact]

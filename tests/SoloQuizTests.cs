@@ -80,10 +80,8 @@ public class SoloQuizTests
         {
             Shoot(game, n, n < 3 ? "0 20" : "40 10");
         }
-        game.Do("A click 8\nwait 2.1");
-        Assert.DoesNotContain("Final", game.Do("A show"));
-        game.Do("A click 9\nwait 2.1");
-        Assert.Contains("A     Final Score \"3--2\"", game.Do("A show"));
+        game.Do("A click 8\nwait 0.1");
+        Assert.Contains("A   Final Win Panel\nA     Text \"You won the match!\"\nA     Final Score \"3--2\"", game.Do("A show"));
     }
 
     [Fact]

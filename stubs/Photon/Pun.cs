@@ -153,6 +153,11 @@ namespace Photon.Pun
             get { return InRoom ? Array.ConvertAll(Cloud.Players(LocalActor), PlayerOf) : new Player[0]; }
         }
 
+        public static Player[] PlayerListOthers
+        {
+            get { return Array.FindAll(PlayerList, p => p.ActorNumber != LocalActor); }
+        }
+
         public static Player MasterClient
         {
             get { return InRoom ? PlayerOf(Cloud.Players(LocalActor)[0]) : null; }
