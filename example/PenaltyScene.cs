@@ -32,7 +32,6 @@ public static partial class Scenes
         PlayerNameAndTeam team = names.Add<PlayerNameAndTeam>();
         team.MyNameText = Label("My Name", names, "");
         team.OpponentNameText = Label("Opponent Name", names, "");
-        team.Set("viewPhoton", view);
     }
 
     static void PenaltyPrefabs()

@@ -63,18 +63,12 @@ public class QuizeHandler : MonoBehaviour
             Brain.instance.ButtonProceed(false);
 
             // An attempted pick is drawn again while some question has not been attempted yet.
-            if(PlayerDataBase.attempted.Count >= 1){
-                if(!PlayerDataBase.attempted.Contains(val) || PlayerDataBase.attempted.Count >= i_Questions)
-                {
-                    pv.RPC("RPC_SetQuestion", RpcTarget.All, val);
-                    i_Questions--;
-                }else{
-                    SetQuestion();
-                }
-            }else
+            if(!PlayerDataBase.attempted.Contains(val) || PlayerDataBase.attempted.Count >= i_Questions)
             {
                 pv.RPC("RPC_SetQuestion", RpcTarget.All, val);
                 i_Questions--;
+            }else{
+                SetQuestion();
             }
         }
     }

@@ -77,15 +77,10 @@ public class SoloQuizManager : MonoBehaviour
             currentLevel++;
             questions[currentLevel].SetActive(true);
         }
-        else if(ball_Collisions.My_score > ball_Collisions.AI_score)
-        {
-            ball_Collisions.finalWinPannel.SetActive(true);
-            ball_Collisions.finalScoreTextwin.text = ball_Collisions.My_score.ToString() + "--" + ball_Collisions.AI_score.ToString();
-        }
         else
         {
-            ball_Collisions.finalLosePannel.SetActive(true);
-            ball_Collisions.finalScoreTextlose.text = ball_Collisions.My_score.ToString() + "--" + ball_Collisions.AI_score.ToString();
+            // On the last question correctAnswer only shows the final panel.
+            correctAnswer();
         }
         
     }
