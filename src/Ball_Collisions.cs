@@ -66,7 +66,7 @@ public class Ball_Collisions : MonoBehaviour
         // shot counts as saved.
         if(kickGoalScript.kicked || kicker_AIScript.AI_kicked)
         {
-            time += Time.deltaTime * 1;
+            time += Time.deltaTime;
             if(time >= timeDelay && win != true)
             {
                 
@@ -115,8 +115,6 @@ public class Ball_Collisions : MonoBehaviour
             scoreText2.text = My_score.ToString() + "--" + AI_score.ToString(); 
             
             StartCoroutine(resetQuizPannel());
-            int Myscore;
-            Myscore = My_score;
             PlayerPrefs.GetInt("Score", 0); 
         }
 
@@ -131,8 +129,6 @@ public class Ball_Collisions : MonoBehaviour
             scoreText2.text = My_score.ToString() + "--" + AI_score.ToString();
             
             StartCoroutine(resetQuizPannel());
-            int AIscore;
-            AIscore = AI_score;
             PlayerPrefs.GetInt("Score", 0);
         }
 

@@ -46,7 +46,7 @@ public class Ball_movement : MonoBehaviour
         if(clicked == true)
         {
             animator.SetBool("Kick", true);
-            time += Time.deltaTime * 1;
+            time += Time.deltaTime;
             // The impulse waits Timedelay seconds to line up with the kick animation.
             if (time >= Timedelay)
             {

@@ -34,7 +34,7 @@ public class KickGoal : MonoBehaviour
             animator.SetBool("Kick", true);
             // The impulse is delayed by Timedelay seconds so the ball leaves when the kick
             // animation connects.
-            time += Time.deltaTime * 1;
+            time += Time.deltaTime;
             if (time >= Timedelay)
             {
                 time = 0;

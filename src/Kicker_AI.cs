@@ -45,7 +45,6 @@ public class Kicker_AI : MonoBehaviour
     void Update()
     {
        
-        Vector3 direc = target.position - ball.transform.position;
-        direction = direc;
+        direction = target.position - ball.transform.position;
     }
 }

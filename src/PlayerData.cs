@@ -152,14 +152,12 @@ public class PlayerData : MonoBehaviour
     public void ShowResultText(){
         if(pv.IsMine){
             if(a_Current){
-                string r = "You Won\nReady To Kick";
-                Brain.instance.SetResultText(true,r);
+                Brain.instance.SetResultText(true,"You Won\nReady To Kick");
                 // The kick or keep role is sent to every client, so each copy of this player's
                 // database learns the role for the penalty scene.
                 pv.RPC("RPC_AddResultsToPlayerDataBase",RpcTarget.All, true);
             }else{
-                string r = "You Lost\nReady To Block The Goal";
-                Brain.instance.SetResultText(true,r);
+                Brain.instance.SetResultText(true,"You Lost\nReady To Block The Goal");
                 pv.RPC("RPC_AddResultsToPlayerDataBase",RpcTarget.All, false);
             }
         }

@@ -93,15 +93,14 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
             // spawned twice in the same scene.
             if(playerInstance == null ){
 
-            GameObject pI = PhotonNetwork.Instantiate("Player",Vector3.zero,Quaternion.identity,0);
-            playerInstance = pI;
-            PlayerData pD = pI.GetComponent<PlayerData>();
+            playerInstance = PhotonNetwork.Instantiate("Player",Vector3.zero,Quaternion.identity,0);
+            PlayerData playerData = playerInstance.GetComponent<PlayerData>();
 
-            PlayerHandler playerHandler = pI.GetComponent<PlayerHandler>();
+            PlayerHandler playerHandler = playerInstance.GetComponent<PlayerHandler>();
             playerHandler.flagIndex = flagID;
 
             Debug.Log("Spawned One Instance");
-            pD.AssignPD(this);
+            playerData.AssignPD(this);
             // Only the master starts the first question, and only in scene 4.
             if(PhotonNetwork.IsMasterClient && scene.buildIndex == 4){
                 StartCoroutine(SetDelayInQuestionStart());
@@ -194,10 +193,9 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
 
         // Either total reaching maxScoreToWin ends the match; for example, with maxScoreToWin 3
         // and KickerScore 3, there is a winner.
-        result = KickerScore >= maxScoreToWin || KeeperScore >= maxScoreToWin? true:false;
+        result = KickerScore >= maxScoreToWin || KeeperScore >= maxScoreToWin;
         if(result){
-            string sss = pv.Owner.NickName;
-            pv.RPC("RPC_SetWinner",RpcTarget.All, sss);
+            pv.RPC("RPC_SetWinner",RpcTarget.All, pv.Owner.NickName);
         }
     }
     [PunRPC]
@@ -212,12 +210,12 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
         pv = GetComponent<PhotonView>(); 
         // OnSceneLoaded is registered in OnEnable and removed in OnDisable, so each load only
         // calls it while this object is enabled.
-        SceneManager.sceneLoaded += (OnSceneLoaded);
+        SceneManager.sceneLoaded += OnSceneLoaded;
     }
     public override void OnDisable()
     {
         base.OnDisable();
-        SceneManager.sceneLoaded -= (OnSceneLoaded);
+        SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
     public void AddKicker(){
@@ -267,8 +265,7 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
     [PunRPC]
     void RPC_AddKeeper(){
         if(pv.IsMine){
-            string nn = PhotonNetwork.NickName;
-            pv.RPC("RPC_SetGameBrainChecksForWin",RpcTarget.All, nn);
+            pv.RPC("RPC_SetGameBrainChecksForWin",RpcTarget.All, PhotonNetwork.NickName);
         }
     }
 
@@ -282,15 +279,11 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
             GameBrain.instance.timecounter = true;
             if(pv.IsMine){
                 // Each client shows its own MyScore and OpponentScore as seen from its side.
-                string a = MyScore.ToString();
-                string b = OpponentScore.ToString();
-                GameBrain.instance.Set_ScoresEnd(a,b);
+                GameBrain.instance.Set_ScoresEnd(MyScore.ToString(),OpponentScore.ToString());
 
 
             }else{
-                string a = MyScore.ToString();
-                string b = OpponentScore.ToString();
-                GameBrain.instance.Set_ScoresEnd(a,b);
+                GameBrain.instance.Set_ScoresEnd(MyScore.ToString(),OpponentScore.ToString());
             }
 
     }
@@ -318,11 +311,8 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
     }
 
     public void ShowRoundScores(){
-                     string scoreTextMy = MyScore.ToString();
-            GameBrain.instance.Set_YourScore_Text(scoreTextMy);
-
-            string scoreTextOpponent = OpponentScore.ToString();
-            GameBrain.instance.Set_Opponent_Text(scoreTextOpponent);
+            GameBrain.instance.Set_YourScore_Text(MyScore.ToString());
+            GameBrain.instance.Set_Opponent_Text(OpponentScore.ToString());
     }
 
 
@@ -330,11 +320,9 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
     void RPC_ShowRoundScores(){
 
             if(pv.IsMine){
-                string _MyScore = MyScore.ToString();
-                pv.RPC("RPC_ScoreNext", RpcTarget.All, _MyScore);
+                pv.RPC("RPC_ScoreNext", RpcTarget.All, MyScore.ToString());
             }else{
-                string _OpponentScore = MyScore.ToString();
-                pv.RPC("RPC_ScoreNext",RpcTarget.All, _OpponentScore);
+                pv.RPC("RPC_ScoreNext",RpcTarget.All, MyScore.ToString());
             }
     } 
 }

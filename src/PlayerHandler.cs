@@ -50,8 +50,7 @@ public class PlayerHandler : MonoBehaviourPunCallbacks
     {
         if (photonView2.IsMine)
         {
-            int _index = PlayerPrefs.GetInt("FlagIndex", 0);
-            photonView2.RPC("RPC_AddFlag", RpcTarget.AllBuffered, _index);
+            photonView2.RPC("RPC_AddFlag", RpcTarget.AllBuffered, PlayerPrefs.GetInt("FlagIndex", 0));
         }
     }
 

@@ -41,7 +41,7 @@ public class PlayerInput : MonoBehaviour
 
     public void SavePlayerName()
     {
-        string playerName = (PlayerNameInputField.text);
+        string playerName = PlayerNameInputField.text;
         // Other players read this as Player.NickName. The same text is stored under "PlayerName"
         // for the next launch.
         PhotonNetwork.NickName = playerName;

@@ -97,7 +97,7 @@ public class ScoreSystem : MonoBehaviour
         if (ball_Movement.kicked == true && win == false)
         {
             // At 60 fps, 180 frames reach the default 3 seconds.
-            time += 1 * Time.deltaTime;
+            time += Time.deltaTime;
         
             if(time >= Timedelay)
             {
