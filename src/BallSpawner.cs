@@ -24,11 +24,11 @@ public class BallSpawner: MonoBehaviour
     void SpawnBall(){
         Ball = PhotonNetwork.Instantiate("HighFootball",bl_SpawnPoint.position, 
         Quaternion.identity,0);
-        ScoreSystem scc = Ball.GetComponent<ScoreSystem>();
+        ScoreSystem scoreSystem = Ball.GetComponent<ScoreSystem>();
         // The ball's scoring and movement scripts use the spawning player's animator.
-        scc.animator = player_Anim;
-        scc.playerAccess = GetComponent<PlayerAccess>();
-        scc.GK_Anim = player_Anim;
+        scoreSystem.animator = player_Anim;
+        scoreSystem.playerAccess = GetComponent<PlayerAccess>();
+        scoreSystem.GK_Anim = player_Anim;
 
         Ball.GetComponent<Ball_movement>().animator = player_Anim;
     }

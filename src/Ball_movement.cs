@@ -60,12 +60,12 @@ public class Ball_movement : MonoBehaviour
            
         }
 
-        float hitDirection; 
+        float hitDistance; 
         // Aim follows the mouse projected onto the z = 0 plane.
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        if (plane.Raycast(ray, out hitDirection))
+        if (plane.Raycast(ray, out hitDistance))
         {
-            Vector3 hitPoint = ray.GetPoint(hitDirection);
+            Vector3 hitPoint = ray.GetPoint(hitDistance);
 
             target.position = new Vector3(hitPoint.x, hitPoint.y, 0);
            

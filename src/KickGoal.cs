@@ -47,12 +47,12 @@ public class KickGoal : MonoBehaviour
            
         }
 
-        float hitDirection; 
+        float hitDistance; 
         // The mouse ray is cast onto the z = 0 plane, moving the aim target across the goal face.
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        if (plane.Raycast(ray, out hitDirection))
+        if (plane.Raycast(ray, out hitDistance))
         {
-            Vector3 hitPoint = ray.GetPoint(hitDirection);
+            Vector3 hitPoint = ray.GetPoint(hitDistance);
 
             target.position = new Vector3(hitPoint.x, hitPoint.y, 0);
            

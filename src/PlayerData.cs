@@ -205,8 +205,8 @@ public class PlayerData : MonoBehaviour
 
     bool Result(){
         bool r = true;
-        foreach(GameObject pd in GameObject.FindGameObjectsWithTag("Player")){
-            PlayerData playerData = pd.GetComponent<PlayerData>();
+        foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
+            PlayerData playerData = player.GetComponent<PlayerData>();
             if(!playerData.a_Current)
                 r = false;
         }
@@ -214,8 +214,8 @@ public class PlayerData : MonoBehaviour
     }
     bool FalseResult(){
         bool f = true;
-        foreach(GameObject pd in GameObject.FindGameObjectsWithTag("Player")){
-            PlayerData playerData = pd.GetComponent<PlayerData>();
+        foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
+            PlayerData playerData = player.GetComponent<PlayerData>();
             if(playerData.a_Current)
                 f = false;
         }
@@ -228,10 +228,10 @@ public class PlayerData : MonoBehaviour
     /// </summary>
     bool Answered(){
         bool r = true;
-        GameObject [] gs = GameObject.FindGameObjectsWithTag("Player");
-        if(gs.Length >= 2){
-        foreach(GameObject pd in gs){
-            PlayerData playerData = pd.GetComponent<PlayerData>();
+        GameObject [] players = GameObject.FindGameObjectsWithTag("Player");
+        if(players.Length >= 2){
+        foreach(GameObject player in players){
+            PlayerData playerData = player.GetComponent<PlayerData>();
             if(!playerData.a_Answered)
                 r = false;
         }
@@ -242,8 +242,8 @@ public class PlayerData : MonoBehaviour
     }
 
     public void ResetAnswerAll(){
-        foreach(GameObject pd in GameObject.FindGameObjectsWithTag("Player")){
-            PlayerData playerData = pd.GetComponent<PlayerData>();
+        foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
+            PlayerData playerData = player.GetComponent<PlayerData>();
             playerData.a_Answered = false;
             playerData.a_Current = false;
         }

@@ -60,17 +60,17 @@ public class PlayerHandler : MonoBehaviourPunCallbacks
     {
         // Every client runs this for every player's object. IsMine picks the slot, so a client's
         // own flag always goes to FlagPositions[0] and the opponent's to [1].
-        int _index;
+        int slot;
         if (photonView2.IsMine)
         {
-            _index = 0;
+            slot = 0;
         }
         else
         {
-            _index = 1;
+            slot = 1;
         }
         // index must be a valid position in CountryFlags.
-        Instantiate(CountryFlags[index], brain.FlagPositions[_index]);
+        Instantiate(CountryFlags[index], brain.FlagPositions[slot]);
 
     }
     [PunRPC]
@@ -80,19 +80,16 @@ public class PlayerHandler : MonoBehaviourPunCallbacks
         // other player's into slot 1, so with three players slot 1 gets two labels.
         if (photonView2.IsMine)
         {
-            int MyActorNumber = 0;
-            foreach (Photon.Realtime.Player players in PhotonNetwork.PlayerList)
+            foreach (Photon.Realtime.Player player in PhotonNetwork.PlayerList)
             {
-                if (players == photonView2.Owner)
+                if (player == photonView2.Owner)
                 {
                     PlayerName _playerName = Instantiate(tm_PlayerName, brain.playerNames[0].transform).GetComponent<PlayerName>();
-                    _playerName.tm_Name.text = players.NickName;
-                    MyActorNumber++;
+                    _playerName.tm_Name.text = player.NickName;
                     continue;
                 }
                 PlayerName _playerName2 = Instantiate(tm_PlayerName, brain.playerNames[1].transform).GetComponent<PlayerName>();
-                _playerName2.tm_Name.text = players.NickName;
-                MyActorNumber++;
+                _playerName2.tm_Name.text = player.NickName;
             }
         }
     }

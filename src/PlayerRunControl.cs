@@ -34,7 +34,7 @@ public class PlayerRunControl : MonoBehaviour
     public GameObject player;
     public Animator coorrectAnsAnim;
     public Animator wrongAnsAnim;
-    Coroutine Pannell;
+    Coroutine questionWindow;
 
     // Start is called before the first frame update
     void Start()
@@ -99,10 +99,10 @@ public class PlayerRunControl : MonoBehaviour
             // stopping dead.
             playerRunning.speed = 0.05f;
             runSpeed = 2f;
-            Pannell = StartCoroutine(EnableQuestionPannell());
+            questionWindow = StartCoroutine(EnableQuestionPannell());
             if(hurdleQuestionsManager.answered)
             {
-                StopCoroutine(Pannell);
+                StopCoroutine(questionWindow);
             }
             
         }
@@ -138,7 +138,7 @@ public class PlayerRunControl : MonoBehaviour
     public IEnumerator DisableQuestionpannel_WrongAns()
     {
         // The answer ends the 15 second question window.
-        StopCoroutine(Pannell);
+        StopCoroutine(questionWindow);
         enabletimer = false;
         yield return new WaitForSeconds(0f);
         wrongAnsAnim.SetTrigger("checkpoint");
@@ -151,7 +151,7 @@ public class PlayerRunControl : MonoBehaviour
     public IEnumerator DisableQuestionpannel_CorrectAns()
     {
         // The answer ends the 15 second question window.
-        StopCoroutine(Pannell);
+        StopCoroutine(questionWindow);
         enabletimer = false;
         yield return new WaitForSeconds(0f);
         coorrectAnsAnim.SetTrigger("checkpoint");

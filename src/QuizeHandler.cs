@@ -11,7 +11,7 @@ public class QuizeHandler : MonoBehaviour
     private Brain brain;
     private PhotonView pv;
     private PlayerData playerData;
-    PlayerDataBase PlayerDataBase;
+    PlayerDataBase playerDataBase;
 
 
     private void Start() {
@@ -44,8 +44,8 @@ public class QuizeHandler : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
 
-            if(PlayerDataBase == null){
-                PlayerDataBase = playerData.playerDataBase;
+            if(playerDataBase == null){
+                playerDataBase = playerData.playerDataBase;
             }
 
             // The question count comes from Brain each time, so i_Questions set in the Inspector
@@ -63,7 +63,7 @@ public class QuizeHandler : MonoBehaviour
             Brain.instance.ButtonProceed(false);
 
             // An attempted pick is drawn again while some question has not been attempted yet.
-            if(!PlayerDataBase.attempted.Contains(val) || PlayerDataBase.attempted.Count >= i_Questions)
+            if(!playerDataBase.attempted.Contains(val) || playerDataBase.attempted.Count >= i_Questions)
             {
                 pv.RPC("RPC_SetQuestion", RpcTarget.All, val);
                 i_Questions--;
