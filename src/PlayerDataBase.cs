@@ -236,10 +236,10 @@ public class PlayerDataBase : MonoBehaviourPunCallbacks
         setScoreBoth();
     }
     [PunRPC]
-    void RPC_AddKicker(string nn){
+    void RPC_AddKicker(string winnerName){
         // The winner's client sends its own name; the master passes it on to everyone.
         if(pv.IsMine){
-            pv.RPC("RPC_SetGameBrainChecksForWin",RpcTarget.All, nn);
+            pv.RPC("RPC_SetGameBrainChecksForWin",RpcTarget.All, winnerName);
         }
     }
 
